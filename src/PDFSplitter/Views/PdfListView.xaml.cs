@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -33,6 +34,12 @@ namespace PDFSplitter.Views
                 dataGrid.SelectedItems.Clear();
                 dataGrid.SelectedCells.Clear();
             }
+        }
+
+        private void dg_pdfFiles_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var viewModel = (PDFSplitter.ViewModels.PdfSegmentsViewModel) this.layoutGrid.DataContext;
+            viewModel.PdfFileSegmentsCollectionManager.SelectedPdfFileSegments = this.dg_pdfFiles.SelectedItems.Cast<IPdfFileSegment>().ToList();
         }
 
         private void OnSorting(object sender, DataGridSortingEventArgs e)

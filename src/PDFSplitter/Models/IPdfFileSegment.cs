@@ -1,0 +1,9 @@
+namespace PDFSplitter.Models
+{
+    public interface IPdfFileSegment
+    {
+        int PageFrom { get; set; }
+
+        int PageTo { get; set; }
+    }
+}
