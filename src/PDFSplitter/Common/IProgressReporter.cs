@@ -1,13 +1,7 @@
-using System.ComponentModel;
-
 namespace PDFSplitter.Common
 {
-    public interface IProgressReporter : INotifyPropertyChanged
+    public interface IProgressReporter
     {
-        int Progress { get; }
-
-        string Message { get; }
-
         void StartProgressReporting();
 
         void ChangeMessage(string message);
