@@ -341,7 +341,9 @@ namespace PDFSplitter.ViewModels
             // disable buttons
             this.UpdateButtonState(false);
 
-            new Thread(this.SplitPdf).Start();
+            var thread = new Thread(this.SplitPdf);
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
         }
 
         private void SplitPdf()
