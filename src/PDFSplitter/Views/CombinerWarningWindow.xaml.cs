@@ -8,10 +8,10 @@ namespace PDFSplitter.Views
     /// </summary>
     public partial class CombinerWarningWindow
     {
-        public CombinerWarningWindow(SplitterWarningViewModel combinerWarningModelView)
+        public CombinerWarningWindow(SplitterWarningViewModel splitterWarningViewModel)
         {
             InitializeComponent();
-            this.DataContext = combinerWarningModelView;
+            this.DataContext = splitterWarningViewModel;
         }
 
         #region Private member functions
