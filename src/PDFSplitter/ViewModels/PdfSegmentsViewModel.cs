@@ -48,7 +48,7 @@ namespace PDFSplitter.ViewModels
 
             // create PDF manager
             this.PdfFileSegmentsCollectionManager = new PdfFileSegmentsCollectionManager();
-            this.PdfFileSegmentsCollectionManager.PropertyChanged += this.PdfFilesCollectionManager_PropertyChanged;
+            this.PdfFileSegmentsCollectionManager.PropertyChanged += this.PdfFileSegmentsCollectionManager_PropertyChanged;
 
             this.ProgressReporter = progressReporter;
 
@@ -119,7 +119,7 @@ namespace PDFSplitter.ViewModels
             this.UpdateButtonState(this.buttonsEnable);
         }
 
-        private void PdfFilesCollectionManager_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void PdfFileSegmentsCollectionManager_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "SelectedPdfFileSegments")
             {
