@@ -18,7 +18,7 @@ namespace PDFSplitter.ViewModels
             {
                 Process.Start(PDFSplitter.Resources.Resources.AboutWindowViewModel_OpenWebsite_ApplicationWebPage);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // ignored
             }

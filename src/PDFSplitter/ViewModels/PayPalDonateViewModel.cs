@@ -15,7 +15,7 @@ namespace PDFSplitter.ViewModels
             {
                 Process.Start(PDFSplitter.Resources.Resources.PayPalDonateViewModel_MakeDonation_UrlForDonation);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // ignored
             }
